@@ -4,7 +4,8 @@ using TortaliaSoftware.ContactsModule.Events;
 using TortaliaSoftware.ContactsModule.Models;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.ViewModel;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 
 namespace TortaliaSoftware.ContactsModule.ViewModels
 {

@@ -9,7 +9,8 @@ using TortaliaSoftware.ContactsModule.Events;
 using TortaliaSoftware.ContactsModule.Models;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 
 namespace TortaliaSoftware.ContactsModule.ViewModels
 {
