@@ -193,6 +193,7 @@ namespace TortaliaSoftware.ContactsModule.ViewModels
 			var selectedHistory = _history.CurrentItem as ContactHistoryViewModel;
 			if (selectedHistory == null) return;
 			_repository.DeleteHistory(selectedHistory.History);
+			_contact.History.Remove(selectedHistory.History);
 			_history.Remove(_history.CurrentItem);
 			// Edit and delete are re-evaluated for whatever is selected after the removal.
 			_editCommand.RaiseCanExecuteChanged();

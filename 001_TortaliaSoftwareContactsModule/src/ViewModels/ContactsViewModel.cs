@@ -47,6 +47,8 @@ namespace TortaliaSoftware.ContactsModule.ViewModels
 			// life of the object.
 			_contactsList = LoadContactsList();
 			_contacts = new ListCollectionView(_contactsList);
+			// A new view is on its first item; start with none, as no selection has been announced.
+			_contacts.MoveCurrentToPosition(-1);
 			_contacts.CurrentChanged += OnCurrentContactChanged;
 
 			AddContactCommand = new DelegateCommand(AddContact);
