@@ -157,7 +157,7 @@ namespace TortaliaSoftware.NetDataAccessLayer
                 {
                     var list = (IList)child.GetValue(row, null);
                     var parents = ElementType(child).GetProperties()
-                        .Where(p => p.IsDefined(typeof(ParentObjectAttribute), false) && p.PropertyType.IsAssignableFrom(type));
+                        .Where(p => p.IsDefined(typeof(ParentObjectAttribute), false) && p.PropertyType.IsAssignableFrom(type)).ToList();
                     foreach (var item in LoadWithChildren(connection, ElementType(child), ForeignKey(child), KeyValue(row)))
                     {
                         foreach (var parent in parents) parent.SetValue(item, row, null);
