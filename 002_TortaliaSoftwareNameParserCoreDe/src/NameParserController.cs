@@ -1,4 +1,5 @@
 using System;
+using Microsoft.AspNetCore.Mvc;
 using TortaliaSoftware.NameParser;
 
 namespace TortaliaSoftware.NameParserCoreDemo.Controllers
@@ -6,13 +7,13 @@ namespace TortaliaSoftware.NameParserCoreDemo.Controllers
     /// <summary>
     /// This controller is the front end of the name parser
     /// </summary>
-    public class NameParserController : Microsoft.AspNetCore.Mvc.Controller
+    public class NameParserController : Controller
     {
         /// <summary>
         /// Display the main form
         /// </summary>
-        [Microsoft.AspNetCore.Mvc.HttpGet]
-        public Microsoft.AspNetCore.Mvc.IActionResult Index()
+        [HttpGet]
+        public IActionResult Index()
         {
             return View();
         }
@@ -20,8 +21,8 @@ namespace TortaliaSoftware.NameParserCoreDemo.Controllers
         /// <summary>
         /// Parse the name in the View Model and return the parsed parts in the View Model
         /// </summary>
-        [Microsoft.AspNetCore.Mvc.HttpPost]
-        public Microsoft.AspNetCore.Mvc.IActionResult Index(Models.NameParserViewModel model)
+        [HttpPost]
+        public IActionResult Index(Models.NameParserViewModel model)
         {
             if (ModelState.IsValid)
             {
@@ -36,25 +37,25 @@ namespace TortaliaSoftware.NameParserCoreDemo.Controllers
                 catch (Exception ex)
                 {
                     model.FirstName = ex.Message;
-                    // Cleared for the same reason, so the error message set in FirstName is the
-                    // value displayed.
+                    // Cleared so the error message set in FirstName is the value displayed, not the
+                    // posted one.
                     ModelState.Clear();
                     return View(model);
                 }
 
-                NameParts nm = nameParser.ParseName(model.Name, false);
+                NameParts nameParts = nameParser.ParseName(model.Name, false);
 
-                model.Rank = nm.Rank;
-                model.Honorific = nm.Honorific;
-                model.FirstName = nm.FirstName;
-                model.LastName = nm.LastName;
-                model.MiddleName = nm.MiddleName;
-                model.Suffix = nm.Suffix;
-                model.IsMale = nm.IsMale;
-                model.CompanyName = nm.CompanyName;
-                model.SpouseFirstName = nm.SpouseFirstName;
-                model.SpouseIsMale = nm.SpouseIsMale;
-                model.IsMarried = nm.IsMarried;
+                model.Rank = nameParts.Rank;
+                model.Honorific = nameParts.Honorific;
+                model.FirstName = nameParts.FirstName;
+                model.LastName = nameParts.LastName;
+                model.MiddleName = nameParts.MiddleName;
+                model.Suffix = nameParts.Suffix;
+                model.IsMale = nameParts.IsMale;
+                model.CompanyName = nameParts.CompanyName;
+                model.SpouseFirstName = nameParts.SpouseFirstName;
+                model.SpouseIsMale = nameParts.SpouseIsMale;
+                model.IsMarried = nameParts.IsMarried;
 
                 // Clear ModelState, or the form fields show the values that were posted instead of
                 // the parsed parts just set on the model.
