@@ -42,9 +42,8 @@ namespace TortaliaSoftware.ContactsModule.DataAccess {
 		public Repository() {
 			// The connection string is built and assigned before setup runs, since setup needs to
 			// reach the database.
-			var connStr = BuildConnectionString();
-			_db = TortaliaSoftware.NetDataAccessLayer.DataHelper.SessionFactory();
-			_db.ConnectionString = connStr;
+			_db = DataHelper.SessionFactory();
+			_db.ConnectionString = BuildConnectionString();
       CreateDatabaseIfItDoesntExist();
       }
 
